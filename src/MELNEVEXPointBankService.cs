@@ -2000,7 +2000,7 @@ namespace MELNEVEX
                 string xmlString = serializer.Serialize(melnevexRequest);
                 httpWReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(uri);
                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-                byte[] data = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(xmlString);
+                byte[] data = encoding.GetBytes(xmlString);
                 // Every bank operation is a JSON POST of the serialized request object to the
                 // configured URI.
                 httpWReq.Method = "POST";

@@ -88,7 +88,8 @@ namespace MELNEVEX.Tests
         public void RedeemPointsLowersTheBalance()
         {
             int before = Balance("100002");
-            RedeemPointsSearchResult result = bank.RedeemPoints(Host.Data(Host.Redemption("100002", 300)));
+            // The order id is not plain ASCII: the request must still go out whole.
+            RedeemPointsSearchResult result = bank.RedeemPoints(Host.Data(Host.Redemption("100002", 300, "COMMANDE-É1")));
 
             Assert.Equal(Success, result.status.StatusCode);
             Assert.False(string.IsNullOrEmpty(result.transactionInformation.transactionReferenceCode));
