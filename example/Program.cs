@@ -84,7 +84,7 @@ namespace Example
         /// </summary>
         private static ImplementationDataObject Data(object options)
         {
-            MMSEvent hostEvent = new MMSEvent { EventID = Guid.NewGuid(), TransactionID = Guid.NewGuid(), ClientName = "Example", StartDateTime = DateTime.Now, Mode = Mode.Request };
+            MMSEvent hostEvent = new MMSEvent { EventID = Guid.NewGuid(), TransactionID = Guid.NewGuid(), ClientName = "Example" };
             return new ImplementationDataObject { MethodData = options, appData = new ApplicationData(), iEvent = hostEvent };
         }
     }

@@ -13,7 +13,7 @@ namespace MELNEVEX.Tests
     {
         public static ImplementationDataObject Data(object options)
         {
-            MMSEvent hostEvent = new MMSEvent { EventID = Guid.NewGuid(), TransactionID = Guid.NewGuid(), ClientName = "Tests", StartDateTime = DateTime.Now };
+            MMSEvent hostEvent = new MMSEvent { EventID = Guid.NewGuid(), TransactionID = Guid.NewGuid(), ClientName = "Tests" };
             return new ImplementationDataObject { MethodData = options, appData = new ApplicationData(), iEvent = hostEvent };
         }
 

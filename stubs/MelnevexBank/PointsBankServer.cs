@@ -69,27 +69,20 @@ namespace MelnevexBank
                     return; // the listener was stopped
                 }
                 string service = context.Request.Url.Segments[context.Request.Url.Segments.Length - 1];
-                try
+                if (Array.IndexOf(Services, service) < 0)
                 {
-                    if (Array.IndexOf(Services, service) < 0)
-                    {
-                        context.Response.StatusCode = 404;
-                    }
-                    else
-                    {
-                        string body;
-                        using (StreamReader reader = new StreamReader(context.Request.InputStream))
-                        {
-                            body = reader.ReadToEnd();
-                        }
-                        byte[] reply = Encoding.UTF8.GetBytes(serializer.Serialize(Answer(service, body)));
-                        context.Response.ContentType = "application/json";
-                        context.Response.OutputStream.Write(reply, 0, reply.Length);
-                    }
+                    context.Response.StatusCode = 404;
                 }
-                catch (ArgumentException)
+                else
                 {
-                    context.Response.StatusCode = 400; // the body is not JSON
+                    string body;
+                    using (StreamReader reader = new StreamReader(context.Request.InputStream))
+                    {
+                        body = reader.ReadToEnd();
+                    }
+                    byte[] reply = Encoding.UTF8.GetBytes(serializer.Serialize(Answer(service, body)));
+                    context.Response.ContentType = "application/json";
+                    context.Response.OutputStream.Write(reply, 0, reply.Length);
                 }
                 context.Response.Close();
             }
