@@ -1988,9 +1988,9 @@ namespace MELNEVEX
             string encodedString = string.Empty;
             WebResponse webResponse = null;
             StreamReader readStream = null;
-            int timeOut = 0;
+            int timeOut = 100000;
             // This value is in milliseconds, as HttpWebRequest.Timeout expects. When the setting
-            // is absent the value stays 0.
+            // is absent, HttpWebRequest's own default of 100 seconds holds.
             if (System.Configuration.ConfigurationManager.AppSettings["TimeOut"] != null)
             {
                 timeOut = System.Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["TimeOut"]);
