@@ -2019,6 +2019,7 @@ namespace MELNEVEX
                 // GetResponse throws a WebException for transport failures and for non-success
                 // HTTP statuses. The Invoke methods turn that into TIMEOUT or SUBSYTEM_EXCEPTION.
                 HttpWebResponse webResponse1 = (System.Net.HttpWebResponse)httpWReq.GetResponse();
+                webResponse = webResponse1;
                 using (StreamReader reader = new StreamReader(webResponse1.GetResponseStream()))
                 {
                     // The raw body is returned unparsed; each Invoke method deserializes it into
@@ -2028,6 +2029,12 @@ namespace MELNEVEX
                     
                 }
                 
+            }
+            catch (WebException webEx)
+            {
+                // An HTTP error status still carries a response, closed below with the others.
+                webResponse = webEx.Response;
+                throw;
             }
             catch (Exception)
             {
