@@ -987,9 +987,9 @@ namespace MELNEVEX
         /// <summary>
         /// This method will be used to process the response received from MELNEVEX and fill it in Mars PointBalnceSearchResult structure.
         /// </summary>
-        /// <param name="fusionAccountInfoRequest">Generated request from the BuildPointBalnceRequest method. That needs to be passed to MELNEVEX</param>
+        /// <param name="melnevexAccountInfoRequest">Generated request from the BuildPointBalnceRequest method. That needs to be passed to MELNEVEX</param>
         /// <returns>PointBalanceSearchResult and the status of the call</returns>
-        private Maritz.MMS.Entities.PointsBank.PointBalanceSearchResult ProcessPointBalanceResponse(Account fusionAccountInfoRequest)
+        private Maritz.MMS.Entities.PointsBank.PointBalanceSearchResult ProcessPointBalanceResponse(Account melnevexAccountInfoRequest)
         {
             ServiceStatus serviceStatus;
             PointBalanceResponse melnevexAccountInfoResponse;
@@ -997,7 +997,7 @@ namespace MELNEVEX
             try
             {
                 //Call the MELNEVEX method.
-                melnevexAccountInfoResponse = InvokeMELNEVEXForPointBalance(fusionAccountInfoRequest, out serviceStatus);
+                melnevexAccountInfoResponse = InvokeMELNEVEXForPointBalance(melnevexAccountInfoRequest, out serviceStatus);
                 if (serviceStatus.StatusCode == GetStatusCodeFromErrorMessage(ErrorFields.SUCCESS))
                 {
                     if (melnevexAccountInfoResponse != null)
@@ -1112,7 +1112,7 @@ namespace MELNEVEX
         public Maritz.MMS.Entities.PointsBank.RedeemPointsSearchResult RedeemPoints(Maritz.MMS.Entities.PointsBank.RedeemPointsSearchOptions searchOptions, ApplicationData appData, IEvent iEvent)
         {
             Maritz.MMS.Entities.PointsBank.RedeemPointsSearchResult redeemPointsResponse = null;
-            RedeemPointsRequest pFusionAccountInfoRequest;
+            RedeemPointsRequest melnevexRedeemPointsRequest;
             try
             {
                 marsEvent = iEvent;
@@ -1122,8 +1122,8 @@ namespace MELNEVEX
                 ServiceStatus statusRedeemPoints = ValidateRedeemPointsRequest(searchOptions);
                 if (statusRedeemPoints.StatusCode == GetStatusCodeFromErrorMessage(ErrorFields.SUCCESS))
                 {
-                    pFusionAccountInfoRequest = BuildRedeemPointsRequest(searchOptions, appData, iEvent);
-                    redeemPointsResponse = ProcessRedeemPointsResponse(pFusionAccountInfoRequest);
+                    melnevexRedeemPointsRequest = BuildRedeemPointsRequest(searchOptions, appData, iEvent);
+                    redeemPointsResponse = ProcessRedeemPointsResponse(melnevexRedeemPointsRequest);
                 }
                 else
                 {
@@ -1535,7 +1535,7 @@ namespace MELNEVEX
         /// <returns>ReturnPointsResponse from MELNEVEX after parsing the response</returns> 
         private ReturnPointsResponse InvokeMELNEVEXForReturnPoint(ReturnPointsRequest returnPointRequest, ApplicationData appData, out ServiceStatus serviceCallStatus)
         {
-            ReturnPointsResponse frhireturnPointResponse = null;
+            ReturnPointsResponse melnevexReturnPointsResponse = null;
             string rawResponse = string.Empty;
             serviceCallStatus = new ServiceStatus();
 
@@ -1557,7 +1557,7 @@ namespace MELNEVEX
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(returnPointRequest, url);
-                frhireturnPointResponse = serializer.Deserialize<ReturnPointsResponse>(rawResponse);
+                melnevexReturnPointsResponse = serializer.Deserialize<ReturnPointsResponse>(rawResponse);
                 responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
@@ -1582,7 +1582,7 @@ namespace MELNEVEX
                 serviceCallStatus = PopulateStatus(ErrorFields.SUBSYTEM_EXCEPTION, new System.Collections.Generic.Dictionary<string, string>(), true);
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, e, System.AppDomain.CurrentDomain.FriendlyName, Maritz.MMS.Entities.Performance.Severity.Error);
             }
-            return frhireturnPointResponse;
+            return melnevexReturnPointsResponse;
         }
 
         /// <summary>
@@ -1740,7 +1740,7 @@ namespace MELNEVEX
         /// <returns>CancelPointsResponse from MELNEVEX after parsing the response</returns> 
         private CancelPointsResponse InvokeMELNEVEXForCancelPoint(CancelPointsRequest cancelPointRequest, ApplicationData appData, out ServiceStatus serviceCallStatus)
         {
-            CancelPointsResponse frhicancelPointResponse = null;
+            CancelPointsResponse melnevexCancelPointsResponse = null;
             string rawResponse = string.Empty;
             serviceCallStatus = new ServiceStatus();
 
@@ -1763,7 +1763,7 @@ namespace MELNEVEX
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(cancelPointRequest, url);
-                frhicancelPointResponse = serializer.Deserialize<CancelPointsResponse>(rawResponse);
+                melnevexCancelPointsResponse = serializer.Deserialize<CancelPointsResponse>(rawResponse);
                 responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
@@ -1788,7 +1788,7 @@ namespace MELNEVEX
                 serviceCallStatus = PopulateStatus(ErrorFields.SUBSYTEM_EXCEPTION, new System.Collections.Generic.Dictionary<string, string>(), true);
                 MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("ProcessingError", providerEvent, e, System.AppDomain.CurrentDomain.FriendlyName, Maritz.MMS.Entities.Performance.Severity.Error);
             }
-            return frhicancelPointResponse;
+            return melnevexCancelPointsResponse;
         }
 
         /// <summary>
