@@ -1997,10 +1997,10 @@ namespace MELNEVEX
             }
             try
             {
-                string xmlString = serializer.Serialize(melnevexRequest);
+                string jsonRequest = serializer.Serialize(melnevexRequest);
                 httpWReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(uri);
                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-                byte[] data = encoding.GetBytes(xmlString);
+                byte[] data = encoding.GetBytes(jsonRequest);
                 // Every bank operation is a JSON POST of the serialized request object to the
                 // configured URI.
                 httpWReq.Method = "POST";
@@ -2008,7 +2008,6 @@ namespace MELNEVEX
                 httpWReq.ContentLength = data.Length;
                 httpWReq.Timeout = timeOut;
                 
-                string jsonRequest = new JavaScriptSerializer().Serialize(melnevexRequest);                
                 using (var streamWriter = new StreamWriter(httpWReq.GetRequestStream()))
                 {
                     streamWriter.Write(jsonRequest);
@@ -2018,14 +2017,12 @@ namespace MELNEVEX
 
                 // GetResponse throws a WebException for transport failures and for non-success
                 // HTTP statuses. The Invoke methods turn that into TIMEOUT or SUBSYTEM_EXCEPTION.
-                HttpWebResponse webResponse1 = (System.Net.HttpWebResponse)httpWReq.GetResponse();
-                webResponse = webResponse1;
-                using (StreamReader reader = new StreamReader(webResponse1.GetResponseStream()))
+                webResponse = httpWReq.GetResponse();
+                using (StreamReader reader = new StreamReader(webResponse.GetResponseStream()))
                 {
                     // The raw body is returned unparsed; each Invoke method deserializes it into
                     // its own response type.
-                    var restResponse = reader.ReadToEnd();
-                    encodedString = restResponse.ToString();
+                    encodedString = reader.ReadToEnd();
                     
                 }
                 
