@@ -550,8 +550,7 @@ namespace MELNEVEX
             string rawResponse = string.Empty;
 
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
 
             // A missing setting leaves the URL empty, and the request creation fails with
             // SUBSYTEM_EXCEPTION.
@@ -565,16 +564,15 @@ namespace MELNEVEX
                 InitializeProviderEvent(marsEvent, "AccountInfo");
                 // The request is logged before sending so the log keeps the payload even if the
                 // call fails.
-                requestXml = serializer.Serialize(melnevexAccountInfoRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending AccountInfoRequest to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(melnevexAccountInfoRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending AccountInfoRequest to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 // The start time is reset just before the HTTP call, so the recorded duration
                 // covers only the bank round trip.
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(melnevexAccountInfoRequest, url);
                 melnevexAccountInfoResponse = serializer.Deserialize<AccountInfoResponse>(rawResponse);
-                responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received AccountInfoResponse from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received AccountInfoResponse from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
 
                 // SUCCESS here only means the bank answered and the body parsed. The response's
                 // Error flag is checked by the caller.
@@ -822,8 +820,7 @@ namespace MELNEVEX
             string rawResponse = string.Empty;
 
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
 
             // Demographics uses its own ParticipantInfoUri setting, separate from the
             // AccountInfoUri setting.
@@ -834,14 +831,13 @@ namespace MELNEVEX
             try
             {
                 InitializeProviderEvent(marsEvent, "ParticipantInfo");
-                requestXml = serializer.Serialize(getDemographicsRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending UserInformationRequest to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(getDemographicsRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending UserInformationRequest to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(getDemographicsRequest, url);
                 getDemographicsResponse = serializer.Deserialize<DemographicsResponse>(rawResponse);
-                responseXml = rawResponse;      
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received UserInformationResponse from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received UserInformationResponse from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new System.Collections.Generic.Dictionary<string, string>(), true);
             }
             catch (WebException webSlErr)
@@ -1056,8 +1052,7 @@ namespace MELNEVEX
             string rawResponse = string.Empty;
             serviceCallStatus = new ServiceStatus();
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
             // Point balance calls the same AccountInfoUri endpoint as AccountInfo, but
             // deserializes the body into PointBalanceResponse.
             if (System.Configuration.ConfigurationManager.AppSettings["AccountInfoUri"] != null)
@@ -1071,15 +1066,14 @@ namespace MELNEVEX
                 MELNEVEXGenericRequest localRequest = new MELNEVEXGenericRequest();
                 localRequest.AccountNumber = melnevexAccountInfoRequest.AccountNumber;
                 InitializeProviderEvent(marsEvent, "AccountInfo");
-                requestXml = serializer.Serialize(melnevexAccountInfoRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending PointBalance request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(melnevexAccountInfoRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending PointBalance request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(localRequest, url);
                 melnevexAccountInfoResponse = serializer.Deserialize<PointBalanceResponse>(rawResponse);
-                responseXml = rawResponse;
 
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("PointBalance Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("PointBalance Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new System.Collections.Generic.Dictionary<string, string>(), true);
             }
             catch (WebException webSlErr)
@@ -1311,8 +1305,7 @@ namespace MELNEVEX
             serviceCallStatus = new ServiceStatus();
 
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
 
 
             if (System.Configuration.ConfigurationManager.AppSettings["RedeemPointsUri"] != null)
@@ -1323,14 +1316,13 @@ namespace MELNEVEX
             {
                 InitializeProviderEvent(marsEvent, "RedeemPoints");
 
-                requestXml = serializer.Serialize(melnevexRedeemPointsRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending RedeemPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(melnevexRedeemPointsRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending RedeemPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(melnevexRedeemPointsRequest, url);
                 melnevexRedeemPointsResponse = serializer.Deserialize<RedeemPointsResponse>(rawResponse);
-                responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received RedeemPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received RedeemPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new System.Collections.Generic.Dictionary<string, string>(), true);
             }
             catch (WebException webSlErr)
@@ -1540,8 +1532,7 @@ namespace MELNEVEX
             serviceCallStatus = new ServiceStatus();
 
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
 
             // Return points posts to the ReturnPointsUri setting.
             if (System.Configuration.ConfigurationManager.AppSettings["ReturnPointsUri"] != null)
@@ -1553,14 +1544,13 @@ namespace MELNEVEX
                 
                 InitializeProviderEvent(marsEvent, "ReturnPoints");
 
-                requestXml = serializer.Serialize(returnPointRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(returnPointRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(returnPointRequest, url);
                 melnevexReturnPointsResponse = serializer.Deserialize<ReturnPointsResponse>(rawResponse);
-                responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new System.Collections.Generic.Dictionary<string, string>(), true);
             }
             catch (WebException webSlErr)
@@ -1745,8 +1735,7 @@ namespace MELNEVEX
             serviceCallStatus = new ServiceStatus();
 
             string url = string.Empty;
-            string requestXml = string.Empty;
-            string responseXml = string.Empty;
+            string requestJson = string.Empty;
 
             // Cancel posts to the ReturnPointsUri setting and logs under the ReturnPoints service
             // code.
@@ -1759,14 +1748,13 @@ namespace MELNEVEX
                 
                 InitializeProviderEvent(marsEvent, "ReturnPoints");
 
-                requestXml = serializer.Serialize(cancelPointRequest);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                requestJson = serializer.Serialize(cancelPointRequest);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Sending ReturnPoints request to MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, requestJson, Maritz.MMS.Entities.Performance.Severity.Information);
                 providerEvent.StartDateTime = System.DateTime.Now;
                 rawResponse = GetMELNEVEXResponseFromRequest(cancelPointRequest, url);
                 melnevexCancelPointsResponse = serializer.Deserialize<CancelPointsResponse>(rawResponse);
-                responseXml = rawResponse;
                 UpdateProviderEvent(Mode.Response);
-                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, responseXml, Maritz.MMS.Entities.Performance.Severity.Information);
+                MarsFramework.Helpers.EventServiceHelper.MakeLogEntry("Received ReturnPoints Response from MELNEVEX", providerEvent, System.AppDomain.CurrentDomain.FriendlyName, rawResponse, Maritz.MMS.Entities.Performance.Severity.Information);
                 serviceCallStatus = PopulateStatus(ErrorFields.SUCCESS, new System.Collections.Generic.Dictionary<string, string>(), true);
             }
             catch (WebException webSlErr)
