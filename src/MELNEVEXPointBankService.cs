@@ -705,7 +705,7 @@ namespace MELNEVEX
                 getDemographicsRequest = new DemographicsRequest();
                 if (participantIdentity != null)
                 {
-                    getDemographicsRequest.AccountNumber = Convert.ToString(participantIdentity.accountIdentifier);
+                    getDemographicsRequest.AccountNumber = participantIdentity.accountIdentifier;
                     
                 }
             }
@@ -754,7 +754,7 @@ namespace MELNEVEX
                             // those fields stay null instead of holding an empty string.
                             if (!string.IsNullOrEmpty(melnevexDemographicsResponse.Participant.MiddleInitial))
                             {
-                                getDemographicsResponse.participant.contactInformation.contactInformation.contactName.middleInitial = melnevexDemographicsResponse.Participant.MiddleInitial.ToString();
+                                getDemographicsResponse.participant.contactInformation.contactInformation.contactName.middleInitial = melnevexDemographicsResponse.Participant.MiddleInitial;
                             }
                             getDemographicsResponse.participant.contactInformation.contactInformation.addresses = new System.Collections.ObjectModel.Collection<Address>();
                             getDemographicsResponse.participant.contactInformation.contactInformation.emailAddress = melnevexDemographicsResponse.Participant.EmailAddress;
@@ -782,7 +782,7 @@ namespace MELNEVEX
                             ContactNumber contactNumber3 = new ContactNumber();
                             if (!string.IsNullOrEmpty(melnevexDemographicsResponse.Participant.MobilePhoneNumber))
                             {
-                                contactNumber3.phoneNumber = melnevexDemographicsResponse.Participant.MobilePhoneNumber.ToString();
+                                contactNumber3.phoneNumber = melnevexDemographicsResponse.Participant.MobilePhoneNumber;
                             }
                             contactNumber3.phoneType = PhoneType.Mobile;
                             getDemographicsResponse.participant.contactInformation.contactInformation.contactNumbers.Add(contactNumber3);
